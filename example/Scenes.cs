@@ -119,7 +119,7 @@ public static class Scenes
 		animal.AddComponent<NavMeshAgent>();
 		animal.AddComponent<Animator>();
 		animal.AddComponent<Animation>();
-		animal.AddComponent<Status>();
+		animal.AddComponent<Status>().deadbody = new GameObject[0];
 		animal.AddComponent<MoveToPlayer>();
 		animal.AddComponent<EnemyAttack>();
 		animal.AddComponent<T>();
