@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -42,6 +43,14 @@ public static class Scenes
 
 	static AudioClip Clip(string name) { return new AudioClip(name); }
 
+	// An audio source and the sound controller, each named clip field filled.
+	static void Sounds(GameObject go, params string[] clips)
+	{
+		go.AddComponent<AudioSource>();
+		SoundControll sound = go.AddComponent<SoundControll>();
+		foreach (string clip in clips) typeof(SoundControll).GetField(clip).SetValue(sound, Clip(clip));
+	}
+
 	static void Splash()
 	{
 		Make("Splash").AddComponent<SplashScript>();
@@ -50,8 +59,7 @@ public static class Scenes
 	static void MainMenu()
 	{
 		GameObject controll = Make("controll", null, "controll");
-		controll.AddComponent<AudioSource>();
-		controll.AddComponent<SoundControll>().btnSound = Clip("btnSound");
+		Sounds(controll, "btnSound");
 		controll.AddComponent<HeyzapAdding>();
 		MainMenuControll menu = controll.AddComponent<MainMenuControll>();
 		menu.MainPanel = Buttons<MainOnClick>(Panel("MainPanel"), "btn_play", "btn_sound_on", "btn_sound_off", "btn_more", "btn_exit");
@@ -76,12 +84,7 @@ public static class Scenes
 	static void CharacterSelection()
 	{
 		GameObject control = Make("ControllAnimal", null, "ControllAnimal");
-		control.AddComponent<AudioSource>();
-		SoundControll sound = control.AddComponent<SoundControll>();
-		sound.wolfRoarSound = Clip("wolfRoarSound");
-		sound.bearRoarSound = Clip("bearRoarSound");
-		sound.lionRoarSound = Clip("lionRoarSound");
-		sound.btnSound = Clip("btnSound");
+		Sounds(control, "wolfRoarSound", "bearRoarSound", "lionRoarSound", "btnSound");
 		CharacterSelection selection = control.AddComponent<CharacterSelection>();
 		control.AddComponent<MenuSlide>();
 		control.AddComponent<LockCharactors>();
@@ -138,18 +141,7 @@ public static class Scenes
 	static void GamePlay()
 	{
 		GameObject control = Make("GameControll", null, "GameControll");
-		control.AddComponent<AudioSource>();
-		SoundControll sound = control.AddComponent<SoundControll>();
-		sound.wolfRoarSound = Clip("wolfRoarSound");
-		sound.bearRoarSound = Clip("bearRoarSound");
-		sound.lionRoarSound = Clip("lionRoarSound");
-		sound.wolfAttackSound = Clip("wolfAttackSound");
-		sound.bearAttackSound = Clip("bearAttackSound");
-		sound.lionAttackSound = Clip("lionAttackSound");
-		sound.wolfDeathSound = Clip("wolfDeathSound");
-		sound.bearDeathSound = Clip("bearDeathSound");
-		sound.lionDeathSound = Clip("lionDeathSound");
-		sound.btnSound = Clip("btnSound");
+		Sounds(control, typeof(SoundControll).GetFields().Where(f => f.FieldType == typeof(AudioClip)).Select(f => f.Name).ToArray());
 		LevelController level = control.AddComponent<LevelController>();
 		TargetCounter counter = control.AddComponent<TargetCounter>();
 		GameController game = control.AddComponent<GameController>();
