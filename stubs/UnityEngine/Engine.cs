@@ -123,7 +123,6 @@ namespace UnityEngine
 			pending = -1;
 			foreach (GameObject o in objects.ToArray())
 				if (!o.destroyed && !o.transform.root.gameObject.persistent) o.Kill();
-			routines.RemoveAll(r => !r.owner);
 			building = true;
 			try { SceneManager.build[index].Value(); }
 			finally { building = false; }
