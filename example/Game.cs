@@ -32,6 +32,7 @@ public static class Game
 			case "zoom": Press("Fire2"); break;
 			case "key": Input.SetKey(Enum.Parse<KeyCode>(arg.Split(' ')[0]), arg.EndsWith(" down")); break;
 			case "axis": Input.SetAxis(arg.Split(' ')[0], Number(arg.Split(' ')[1])); break;
+			case "state": EnterState(arg); break;
 			case "show": if (arg == null) Show(); else Show(arg); break;
 			case "quit": Application.Quit(); break;
 			default: Console.WriteLine("unknown command: " + word[0]); break;
@@ -76,6 +77,14 @@ public static class Game
 		Vector3 point = t.position + (collider ? collider.center : Vector3.zero);
 		player.transform.rotation = Quaternion.LookRotation(point - player.transform.position);
 		Console.WriteLine("aiming at " + path);
+	}
+
+	// The animator controller's part: the animator on NAME enters STATE.
+	static void EnterState(string arg)
+	{
+		int space = arg.LastIndexOf(' ');
+		GameObject go = Active(arg.Substring(0, space));
+		if (go) go.GetComponent<Animator>().Play(arg.Substring(space + 1));
 	}
 
 	static void Show()

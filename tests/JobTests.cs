@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -19,7 +20,8 @@ public class JobTests : Play
 		Do("wait 2.1", "click btn_play");
 		Assert.Equal("CharacterSelection", Scene);
 		Assert.True(Find("LoadImage"));
-		Do("wait 0.02");
+		Do("click btn_next");
+		Assert.Contains("btn_next is disabled", Said());
 		Assert.False(Find("LoadImage"));
 	}
 
@@ -151,13 +153,24 @@ public class JobTests : Play
 	public void Animals_patrol_and_roar()
 	{
 		Hunt();
-		Vector3 wolf = Find("Wolf1").transform.position, bear = Find("Bear1").transform.position, lion = Find("Lion1").transform.position;
-		Of<Animator>("Lion1").Play("Roar");
-		Do("wait 18");
-		Assert.Contains("sound: lionRoarSound", Said());
-		Assert.NotEqual(wolf, Find("Wolf1").transform.position);
-		Assert.NotEqual(bear, Find("Bear1").transform.position);
-		Assert.NotEqual(lion, Find("Lion1").transform.position);
+		Do("state Lion1 Roar", "wait 3");
+		Assert.Equal(2, Said().Split("sound: lionRoarSound").Length);
+		string[] animals = { "Wolf1", "Wolf2", "Bear1", "Bear2", "Lion1", "Lion2" };
+		Vector3[] was = animals.Select(a => Find(a).transform.position).ToArray();
+		bool[] paused = new bool[6];
+		int[] setOut = new int[6];
+		for (int second = 0; second < 200; second++)
+		{
+			Do("wait 1");
+			for (int i = 0; i < 6; i++)
+			{
+				bool moving = !Find(animals[i]).transform.position.Equals(was[i]);
+				if (moving && paused[i]) setOut[i]++;
+				paused[i] = !moving && Of<NavMeshAgent>(animals[i]).speed == 0;
+				was[i] = Find(animals[i]).transform.position;
+			}
+		}
+		Assert.All(setOut, n => Assert.True(n >= 2));
 	}
 
 	[Fact]

@@ -49,7 +49,7 @@ public class RuleTests : Play
 	public void Status_a_bear_standing_on_two_legs_gets_the_second_death()
 	{
 		Hunt();
-		Of<Animator>("Bear1").Play("2LegsRoar");
+		Do("state Bear1 2LegsRoar");
 		Of<Status>("Bear1").ApplyDamage(150, Vector3.zero, 2);
 		Of<Status>("Bear2").ApplyDamage(150, Vector3.zero, 2);
 		Assert.Contains("triggers Dead2", Show("Bear1"));

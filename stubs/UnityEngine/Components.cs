@@ -67,7 +67,15 @@ namespace UnityEngine
 			set { target = value; hasPath = true; }
 		}
 
-		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, target) : 0; } }
+		// An agent that has walked up to its stopping distance has arrived, float residue aside.
+		public float remainingDistance
+		{
+			get
+			{
+				float left = hasPath ? Vector3.Distance(transform.position, target) : 0;
+				return left - stoppingDistance < 0.001f ? Math.Min(left, stoppingDistance) : left;
+			}
+		}
 
 		public void Stop(bool stopUpdates) { stopped = true; }
 		public void Resume() { stopped = false; }

@@ -68,17 +68,7 @@ namespace UnityEngine
 			Time.frameCount++;
 
 			List<Component> live = Live();
-			foreach (Component c in live)
-			{
-				if (!Alive(c)) continue;
-				if (!c.awoken) Awake(c);
-				if (c is Behaviour b && b.enabled && !c.started && Alive(c))
-				{
-					c.started = true;
-					Call(c, "Start", out object result);
-					if (result is IEnumerator steps) StartCoroutine((MonoBehaviour)c, steps);
-				}
-			}
+			Begin(live);
 			foreach (Component c in live)
 			{
 				if (!Alive(c) || c is Behaviour b && (!b.enabled || !c.started)) continue;
@@ -108,6 +98,22 @@ namespace UnityEngine
 			if (pending >= 0) Load(pending);
 		}
 
+		// Awake, then Start, for what has not had them.
+		static void Begin(List<Component> live)
+		{
+			foreach (Component c in live)
+			{
+				if (!Alive(c)) continue;
+				if (!c.awoken) Awake(c);
+				if (c is Behaviour b && b.enabled && !c.started && Alive(c))
+				{
+					c.started = true;
+					Call(c, "Start", out object result);
+					if (result is IEnumerator steps) StartCoroutine((MonoBehaviour)c, steps);
+				}
+			}
+		}
+
 		static List<Component> Live()
 		{
 			var live = new List<Component>();
@@ -130,6 +136,8 @@ namespace UnityEngine
 			foreach (GameObject o in objects.ToArray())
 				foreach (Component c in o.components.ToArray())
 					if (!c.awoken && Alive(c)) Awake(c);
+			// As in the engine, a new scene's Starts run before anything of the next frame reaches it.
+			Begin(Live());
 		}
 
 		internal static void Awake(Component c)
