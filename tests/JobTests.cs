@@ -164,10 +164,11 @@ public class JobTests : Play
 			Do("wait 1");
 			for (int i = 0; i < 6; i++)
 			{
-				bool moving = !Find(animals[i]).transform.position.Equals(was[i]);
+				Vector3 now = Find(animals[i]).transform.position;
+				bool moving = !now.Equals(was[i]);
 				if (moving && paused[i]) setOut[i]++;
 				paused[i] = !moving && Of<NavMeshAgent>(animals[i]).speed == 0;
-				was[i] = Find(animals[i]).transform.position;
+				was[i] = now;
 			}
 		}
 		Assert.All(setOut, n => Assert.True(n >= 2));

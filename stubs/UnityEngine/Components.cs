@@ -83,8 +83,8 @@ namespace UnityEngine
 		internal override void Tick()
 		{
 			Vector3 way = target - transform.position;
-			float left = way.magnitude - stoppingDistance;
-			if (!hasPath || stopped || left <= 0) return;
+			float left = remainingDistance - stoppingDistance;
+			if (stopped || left <= 0) return;
 			if (way.x != 0 || way.z != 0) transform.rotation = Quaternion.LookRotation(new Vector3(way.x, 0, way.z));
 			transform.position += way.normalized * Math.Min(speed * Time.deltaTime, left);
 		}
