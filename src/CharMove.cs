@@ -115,7 +115,7 @@ public class CharMove : MonoBehaviour
 			}
 		} 
 
-		else if (currentBaseState.nameHash == Animator.StringToHash ("Base Layer.idle4Legs")) 
+		else if (currentBaseState.nameHash == Animator.StringToHash ("Base Layer.idle4Legs") || currentBaseState.nameHash == Animator.StringToHash ("Base Layer.idle2Legs")) 
 		{
 			playOnce = false;
 		}

@@ -53,7 +53,7 @@ public class CharacterSelection : MonoBehaviour
 	public void ButtonSound()
 	{
 		SoundControll soundCont = GetComponent <SoundControll> ();
-		AudioSource clip = gameObject.AddComponent<AudioSource> ();
+		AudioSource clip = GetComponent<AudioSource> ();
 			if (PlayerPrefs.GetInt ("Sound") == 0) 
 			{
 				clip.PlayOneShot (soundCont.btnSound);

@@ -76,8 +76,6 @@ public class GamePlayOnClick : MonoBehaviour
 		//Button PauseClick Code 
 		if (gameObject.name == "btn_pause") 
 		{
-			soundControl.ButtnSound ();
-
 			//adverisement
 			var options = new ShowOptions();
 			options.resultCallback = result =>   

@@ -51,7 +51,7 @@ public class PatrolAgent : MonoBehaviour
 
         // once stops a new Wait from starting on every frame while the agent stays within stopping
         // distance. Wait clears it after setting the next destination.
-        if (navAgent.remainingDistance <= navAgent.stoppingDistance && !once)
+        if (!navAgent.pathPending && navAgent.remainingDistance <= navAgent.stoppingDistance && !once)
         {
             once = true;
             anim.SetBool("isWalk", false);

@@ -42,6 +42,7 @@ public class PlayerHealth : MonoBehaviour
         {
             damageImage.SetActive(false);
         }
+        damaged = false;
 
 
     }

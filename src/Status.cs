@@ -50,7 +50,7 @@ public class Status : MonoBehaviour {
 		
 		hp-=damage;	
 		// Only a hit the animal survives makes it flinch. It stops the agent and restarts it after
-		// one second via RunAgain.
+		// one second via RunAgain, unless Dead cancels that first.
 		if(hp > 0)
 		{
 			gameObject.animation.Play("getHit");
@@ -85,6 +85,7 @@ public class Status : MonoBehaviour {
 	
 	public void Dead(int index)
 	{
+			CancelInvoke("RunAgain");
 			DeathSound();
 		
 		

@@ -158,7 +158,7 @@ public class JobTests : Play
 		string[] animals = { "Wolf1", "Wolf2", "Bear1", "Bear2", "Lion1", "Lion2" };
 		Vector3[] was = animals.Select(a => Find(a).transform.position).ToArray();
 		bool[] paused = new bool[6];
-		int[] setOut = new int[6];
+		int[] setOut = new int[6], still = new int[6], shortStops = new int[6];
 		for (int second = 0; second < 200; second++)
 		{
 			Do("wait 1");
@@ -167,11 +167,15 @@ public class JobTests : Play
 				Vector3 now = Find(animals[i]).transform.position;
 				bool moving = !now.Equals(was[i]);
 				if (moving && paused[i]) setOut[i]++;
+				if (moving && still[i] > 0 && still[i] <= 7) shortStops[i]++;
+				still[i] = moving ? 0 : still[i] + 1;
 				paused[i] = !moving && Of<NavMeshAgent>(animals[i]).speed == 0;
 				was[i] = now;
 			}
 		}
 		Assert.All(setOut, n => Assert.True(n >= 2));
+		// A lion sets out again some six seconds after it stops, not twice that.
+		Assert.True(shortStops[4] >= 2 && shortStops[5] >= 2);
 	}
 
 	[Fact]
@@ -179,7 +183,7 @@ public class JobTests : Play
 	{
 		Hunt();
 		Status wolf = Of<Status>("Wolf1");
-		Do("aim Wolf1/Body", "fire", "wait 8");
+		Do("aim Wolf1/Body", "fire", "wait 6");
 		Assert.Equal(50, wolf.hp);
 		Do("aim Wolf1/Head", "fire", "wait 8");
 		Assert.Equal(-100, wolf.hp);

@@ -116,6 +116,17 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void PlayerHealth_a_hit_shows_the_damage_image_for_a_moment()
+	{
+		Hunt();
+		Of<PlayerHealth>("Player").TakeDamage(20);
+		Do("wait 0.02");
+		Assert.True(Find("damageImage"));
+		Do("wait 0.1");
+		Assert.False(Find("damageImage"));
+	}
+
+	[Fact]
 	public void PlayerHealth_a_hit_after_death_brings_no_second_death()
 	{
 		Hunt();

@@ -51,6 +51,7 @@ namespace UnityEngine
 	}
 
 	// Walks its object in a straight line toward the destination, at speed, until within stoppingDistance.
+	// A new destination's path is found by the end of the next frame; until then the old path is read.
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f;
@@ -58,13 +59,16 @@ namespace UnityEngine
 		public bool autoBraking = true;
 		public bool autoRepath = true;
 		public bool stopped;
-		Vector3 target;
+		Vector3 target, asked;
 		bool hasPath;
+		int askedIn = -1;
+
+		public bool pathPending { get { return askedIn >= 0; } }
 
 		public Vector3 destination
 		{
 			get { return hasPath ? target : transform.position; }
-			set { target = value; hasPath = true; }
+			set { asked = value; if (askedIn < 0) askedIn = Time.frameCount; }
 		}
 
 		// An agent that has walked up to its stopping distance has arrived, float residue aside.
@@ -82,6 +86,7 @@ namespace UnityEngine
 
 		internal override void Tick()
 		{
+			if (pathPending && Time.frameCount > askedIn + 1) { target = asked; hasPath = true; askedIn = -1; }
 			Vector3 way = target - transform.position;
 			float left = remainingDistance - stoppingDistance;
 			if (stopped || left <= 0) return;
