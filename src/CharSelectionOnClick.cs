@@ -12,13 +12,13 @@ public class CharSelectionOnClick : MonoBehaviour
 		soundContr = control.GetComponent<SoundControll> ();
 
 		CharacterSelection selection = control.gameObject.GetComponent<CharacterSelection>();
-		StartCoroutine(DisalbeWaitEnable(selection.next));
-		StartCoroutine(DisalbeWaitEnable(selection.select));
+		StartCoroutine(DisableWaitEnable(selection.next));
+		StartCoroutine(DisableWaitEnable(selection.select));
 	}
 
 	void Update () 
 	{
-		DisplayBirdTitle ();
+		DisplayAnimalTitle ();
 	}
 
 	//method for button code 
@@ -28,14 +28,13 @@ public class CharSelectionOnClick : MonoBehaviour
 
 		CharacterSelection selection = control.gameObject.GetComponent<CharacterSelection>();
 		MenuSlide slide = control.GetComponent<MenuSlide>();
-		SoundControll soundCont = control.GetComponent <SoundControll> ();
 
 		if (gameObject.name == "btn_next") 
 		{
 			selection.ButtonSound ();
-			StartCoroutine(DisalbeWaitEnable(selection.prev));
-			StartCoroutine(DisalbeWaitEnable(selection.next));
-			StartCoroutine(DisalbeWaitEnable(selection.select));
+			StartCoroutine(DisableWaitEnable(selection.prev));
+			StartCoroutine(DisableWaitEnable(selection.next));
+			StartCoroutine(DisableWaitEnable(selection.select));
 
 			//switch(for changing animal prefrences)
 			switch (CharacterSelection.currentFocus) 
@@ -43,7 +42,7 @@ public class CharSelectionOnClick : MonoBehaviour
 			case CharacterSelection.CurrentFocus.wolf:
 				CharacterSelection.currentFocus = CharacterSelection.CurrentFocus.bear;
 				GetClone (selection.wolf);
-				DestroyBird (selection.wolf,6);
+				DestroyAnimal (selection.wolf,6);
 				Instantiate (selection.bear, selection.pointA .transform.position, Quaternion.identity);
 				selection.prev.SetActive (true);
 				break;
@@ -51,7 +50,7 @@ public class CharSelectionOnClick : MonoBehaviour
 			case CharacterSelection.CurrentFocus.bear:
 				CharacterSelection.currentFocus = CharacterSelection.CurrentFocus.lion;
 				GetClone (selection.bear);
-				DestroyBird (selection.bear, 6);
+				DestroyAnimal (selection.bear, 6);
 				Instantiate (selection.lion, selection.pointA .transform.position, Quaternion.identity);
 				StartCoroutine(Wait(5,selection.next));
 				break;
@@ -61,9 +60,9 @@ public class CharSelectionOnClick : MonoBehaviour
 		else if (gameObject.name == "btn_prev") 
 		{
 			selection.ButtonSound ();
-			StartCoroutine (DisalbeWaitEnable(selection.prev));
-			StartCoroutine (DisalbeWaitEnable(selection.next));
-			StartCoroutine (DisalbeWaitEnable (selection.select));
+			StartCoroutine (DisableWaitEnable(selection.prev));
+			StartCoroutine (DisableWaitEnable(selection.next));
+			StartCoroutine (DisableWaitEnable (selection.select));
 			Debug.Log ("prev");
 
 			//switch(for changing animal prefrences)
@@ -73,7 +72,7 @@ public class CharSelectionOnClick : MonoBehaviour
 			case CharacterSelection.CurrentFocus.lion:
 				CharacterSelection.currentFocus = CharacterSelection.CurrentFocus.bear;
 				GetClone (selection.lion);
-				DestroyBird (selection.lion, 6);
+				DestroyAnimal (selection.lion, 6);
 				Instantiate (selection.bear, selection.pointA .transform.position, Quaternion.identity);
 				selection.next.SetActive (true);
 				break;
@@ -81,7 +80,7 @@ public class CharSelectionOnClick : MonoBehaviour
 			case CharacterSelection.CurrentFocus.bear:
 				CharacterSelection.currentFocus = CharacterSelection.CurrentFocus.wolf;
 				GetClone (selection.bear);
-				DestroyBird (selection.bear, 6);
+				DestroyAnimal (selection.bear, 6);
 				Instantiate (selection.wolf, selection.pointA .transform.position, Quaternion.identity);
 				StartCoroutine(Wait(5,selection.prev));
 				break;
@@ -98,7 +97,7 @@ public class CharSelectionOnClick : MonoBehaviour
 				selection.levelPopup.SetActive (true);
 				slide.SlideIn ();
 				selection.navPanel.SetActive(false);
-				DestroyBird(selection.wolf);
+				DestroyAnimal(selection.wolf);
 				break;
 			}
 
@@ -110,7 +109,7 @@ public class CharSelectionOnClick : MonoBehaviour
 					selection.levelPopup.SetActive (true);
 					slide.SlideIn ();
 					selection.navPanel.SetActive(false);
-					DestroyBird(selection.bear);
+					DestroyAnimal(selection.bear);
 				}
 				break;
 			}
@@ -122,7 +121,7 @@ public class CharSelectionOnClick : MonoBehaviour
 					selection.levelPopup.SetActive (true);
 					slide.SlideIn ();
 					selection.navPanel.SetActive(false);
-					DestroyBird(selection.lion);
+					DestroyAnimal(selection.lion);
 				}
 				break;
 			}
@@ -134,9 +133,9 @@ public class CharSelectionOnClick : MonoBehaviour
 			selection.ButtonSound ();
 			slide.SlideOut ();
 			selection.navPanel.SetActive(true);
-			StartCoroutine (DisalbeWaitEnable(selection.prev));
-			StartCoroutine (DisalbeWaitEnable(selection.next));
-			StartCoroutine (DisalbeWaitEnable(selection.select));
+			StartCoroutine (DisableWaitEnable(selection.prev));
+			StartCoroutine (DisableWaitEnable(selection.next));
+			StartCoroutine (DisableWaitEnable(selection.select));
 
 			//switch(for changing animal prefrences)
 			switch (CharacterSelection.currentFocus) 
@@ -166,7 +165,7 @@ public class CharSelectionOnClick : MonoBehaviour
 		}
 	}
 
-	void DisplayBirdTitle()
+	void DisplayAnimalTitle()
 	{
 		CharacterSelection selection = control.gameObject.GetComponent<CharacterSelection>();
 		switch (CharacterSelection.currentFocus) 
@@ -190,7 +189,7 @@ public class CharSelectionOnClick : MonoBehaviour
 	}
 
 	//method for destroying animals
-	void DestroyBird( Transform dest, float time = 0)
+	void DestroyAnimal( Transform dest, float time = 0)
 	{
 		Destroy (GameObject.Find (dest.name + "(Clone)"), time);
 	}
@@ -200,7 +199,7 @@ public class CharSelectionOnClick : MonoBehaviour
 		GameObject.Find (clone.name + "(Clone)").GetComponent<CharMoveAway> ().enabled = true;
 	}
 
-	IEnumerator DisalbeWaitEnable(GameObject obj)
+	IEnumerator DisableWaitEnable(GameObject obj)
 	{
 		obj.GetComponent<UIImageButton>().isEnabled = false;
 		yield return new WaitForSeconds (5);
