@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,23 +7,21 @@ public class Status : MonoBehaviour {
 
 	public GameObject[]	deadbody;
 	public int			hp = 100;
-	private GameObject animaleHObj;
+	private GameObject animalHandler;
 	private GameObject controll;
 	private SoundControll soundCont;
 	public AudioClip[] hitsound;
-	private Vector3 velositydamage;
-	
-	private static Dictionary<string, int> bb;
+	private Vector3 velocityDamage;
 	
 	void Start () {
-		animaleHObj = GameObject.Find("AnimalHandler");
+		animalHandler = GameObject.Find("AnimalHandler");
 		controll = GameObject.FindGameObjectWithTag("GameControll");
 		soundCont = controll.GetComponent<SoundControll>();
 		anim = gameObject.GetComponent<Animator>();
 	}
 	
 	private Animator anim;
-	public void ApplyDamage(int damage, Vector3 velosity)
+	public void ApplyDamage(int damage, Vector3 velocity)
 	{
 		// Dead hits return early, so Dead and the kill count run at most once per animal through
 		// this method.
@@ -32,7 +29,7 @@ public class Status : MonoBehaviour {
 			return;
 		
 		hp-=damage;	
-		velositydamage = velosity;
+		velocityDamage = velocity;
 		
 		if(hp <= 0)
 		{
@@ -41,7 +38,7 @@ public class Status : MonoBehaviour {
 			Dead (Random.Range(0, deadbody.Length));
 		}
 	}
-	public void ApplyDamage(int damage, Vector3 velosity, int deadIndex)
+	public void ApplyDamage(int damage, Vector3 velocity, int deadIndex)
 	{
 		// Same guard as the overload above: a dead animal takes no more damage, flinch or death
 		// handling.
@@ -58,7 +55,7 @@ public class Status : MonoBehaviour {
 			Invoke("RunAgain", 1);
 		}
 		
-		velositydamage = velosity;
+		velocityDamage = velocity;
 		
 		if(hp <= 0)
 		{
@@ -166,7 +163,7 @@ public class Status : MonoBehaviour {
 		dst.transform.position			= src.position;
 		dst.transform.rotation			= src.rotation;
 		if (ragdollReplace != null && ragdollReplace.rigidbody) {
-		ragdollReplace.rigidbody.AddForce(velositydamage, ForceMode.Impulse);}
+		ragdollReplace.rigidbody.AddForce(velocityDamage, ForceMode.Impulse);}
 		foreach(Transform child in dst.transform)
 		{
 			
