@@ -32,7 +32,7 @@ public class LevelController : MonoBehaviour
     {
         EnemyCounter();
 
-        BoletOnLevel();
+        BulletOnLevel();
     }
 
 
@@ -55,7 +55,7 @@ public class LevelController : MonoBehaviour
 
         EnemyCounter();
 
-        BoletOnLevel();
+        BulletOnLevel();
 
         isLvlCompleted = false;
         isGameOver = false;
@@ -91,7 +91,7 @@ public class LevelController : MonoBehaviour
 
             stop = true;
 
-            ShowIntersertialAdds();
+            ShowInterstitialAds();
 
             isLvlCompleted = true;
 
@@ -109,7 +109,7 @@ public class LevelController : MonoBehaviour
         {
             Debug.Log("time up! game over");
 
-            ShowIntersertialAdds();
+            ShowInterstitialAds();
 
             isGameOver = true;
 
@@ -332,7 +332,7 @@ public class LevelController : MonoBehaviour
         }
     }
 
-    public void BoletOnLevel()
+    public void BulletOnLevel()
     {
         switch (LevelOnClick.currentLevelNo)
         {
@@ -363,7 +363,7 @@ public class LevelController : MonoBehaviour
         }
     }
 
-    void ShowIntersertialAdds()
+    void ShowInterstitialAds()
     {
         GameObject loadGameObject = GameObject.Find("GameControll");
         loadGameObject.SendMessage("calling_admob");
