@@ -35,8 +35,6 @@ public class CharacterSelection : MonoBehaviour
 
 	void Start()
 	{
-		SoundControll soundCont = GetComponent <SoundControll> ();
-
 		//init for buttons
 		prev.SetActive (false);
 		prev.GetComponent<UIImageButton> ().isEnabled=true;

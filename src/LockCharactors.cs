@@ -7,7 +7,6 @@ public class LockCharactors : MonoBehaviour
     void Start ()
     {
         control = GameObject.FindGameObjectWithTag("ControllAnimal");
-        CharacterSelection cc = control.GetComponent<CharacterSelection>();
 
         InvokeRepeating("LockCheck", 1f, 0.2f);
     }

@@ -13,146 +13,146 @@ public class LockLevels : MonoBehaviour {
 
     void LevelLock()
     {
-        CharacterSelection CharacterSelection = GetComponent<CharacterSelection>();
+        CharacterSelection selection = GetComponent<CharacterSelection>();
         if (CharacterSelection.currentFocus == CharacterSelection.CurrentFocus.wolf)
         {
             if (PlayerPrefs.GetInt("M1_Level1") == 0)
             {
-                CharacterSelection.lock2.SetActive(true);
+                selection.lock2.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock2.SetActive(false);
+                selection.lock2.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M1_Level2") == 0)
             {
-                CharacterSelection.lock3.SetActive(true);
+                selection.lock3.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock3.SetActive(false);
+                selection.lock3.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M1_Level3") == 0)
             {
-                CharacterSelection.lock4.SetActive(true);
+                selection.lock4.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock4.SetActive(false);
+                selection.lock4.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M1_Level4") == 0)
             {
-                CharacterSelection.lock5.SetActive(true);
+                selection.lock5.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock5.SetActive(false);
+                selection.lock5.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M1_Level5") == 0)
             {
-                CharacterSelection.lock6.SetActive(true);
+                selection.lock6.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock6.SetActive(false);
+                selection.lock6.SetActive(false);
             }
         }
         else if (CharacterSelection.currentFocus == CharacterSelection.CurrentFocus.bear)
         {
             if (PlayerPrefs.GetInt("M2_Level1") == 0)
             {
-                CharacterSelection.lock2.SetActive(true);
+                selection.lock2.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock2.SetActive(false);
+                selection.lock2.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M2_Level2") == 0)
             {
-                CharacterSelection.lock3.SetActive(true);
+                selection.lock3.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock3.SetActive(false);
+                selection.lock3.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M2_Level3") == 0)
             {
-                CharacterSelection.lock4.SetActive(true);
+                selection.lock4.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock4.SetActive(false);
+                selection.lock4.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M2_Level4") == 0)
             {
-                CharacterSelection.lock5.SetActive(true);
+                selection.lock5.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock5.SetActive(false);
+                selection.lock5.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M2_Level5") == 0)
             {
-                CharacterSelection.lock6.SetActive(true);
+                selection.lock6.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock6.SetActive(false);
+                selection.lock6.SetActive(false);
             }
         }
         else if (CharacterSelection.currentFocus == CharacterSelection.CurrentFocus.lion)
         {
             if (PlayerPrefs.GetInt("M3_Level1") == 0)
             {
-                CharacterSelection.lock2.SetActive(true);
+                selection.lock2.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock2.SetActive(false);
+                selection.lock2.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M3_Level2") == 0)
             {
-                CharacterSelection.lock3.SetActive(true);
+                selection.lock3.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock3.SetActive(false);
+                selection.lock3.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M3_Level3") == 0)
             {
-                CharacterSelection.lock4.SetActive(true);
+                selection.lock4.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock4.SetActive(false);
+                selection.lock4.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M3_Level4") == 0)
             {
-                CharacterSelection.lock5.SetActive(true);
+                selection.lock5.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock5.SetActive(false);
+                selection.lock5.SetActive(false);
             }
 
             if (PlayerPrefs.GetInt("M3_Level5") == 0)
             {
-                CharacterSelection.lock6.SetActive(true);
+                selection.lock6.SetActive(true);
             }
             else
             {
-                CharacterSelection.lock6.SetActive(false);
+                selection.lock6.SetActive(false);
             }
 
         }     
